@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// Scrolls this object continuously at a constant speed.
+/// </summary>
+public class RightCamera : MonoBehaviour
+{
+
+    public float speed = 10.0f;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // transform.right is world space but Translate defaults to self space, so a rotated object
+        // drifts.
+        transform.Translate(transform.right * Time.deltaTime * speed);
+    }
+}
