@@ -50,9 +50,8 @@ public class CheckPlayerSaveOnMenuDif : MonoBehaviour {
             mybutton5.SetActive(true);
         }
 
-        // Once the record under key 50 is non-zero, the Tutorial flag is set; the string match
-        // against "0,00" only works where the decimal separator is a comma.
-        if ((PlayerPrefs.GetFloat("NewRecord-" + 50).ToString("f2") != "0,00")) {
+        // Once the record under key 50 is non-zero, the Tutorial flag is set.
+        if ((PlayerPrefs.GetFloat("NewRecord-" + 50) != 0)) {
             PlayerPrefs.SetInt("Tutorial", 1);
         }
 

@@ -44,7 +44,7 @@ public class Record : MonoBehaviour
 
 
         // Keys follow "NewRecord-" + level*10 + difficulty, so level 1 is 11 and level 10 is 101.
-        if ((PlayerPrefs.GetFloat("NewRecord-" + 11).ToString("f2") == "0,00")) {
+        if ((PlayerPrefs.GetFloat("NewRecord-" + 11) == 0)) {
             Text1.text = "x";
             mybutton2.SetActive(false);
         } else {
@@ -52,7 +52,7 @@ public class Record : MonoBehaviour
             mybutton2.SetActive(true);
         }
 
-        if ((PlayerPrefs.GetFloat("NewRecord-" + 21).ToString("f2") == "0,00")) {
+        if ((PlayerPrefs.GetFloat("NewRecord-" + 21) == 0)) {
             Text2.text = "x";
             mybutton3.SetActive(false);
         } else {
@@ -60,7 +60,7 @@ public class Record : MonoBehaviour
             mybutton3.SetActive(true);
         }
 
-        if ((PlayerPrefs.GetFloat("NewRecord-" + 31).ToString("f2") == "0,00")) {
+        if ((PlayerPrefs.GetFloat("NewRecord-" + 31) == 0)) {
             Text3.text = "x";
             mybutton4.SetActive(false);
         } else {
@@ -68,7 +68,7 @@ public class Record : MonoBehaviour
             mybutton4.SetActive(true);
         }
 
-        if ((PlayerPrefs.GetFloat("NewRecord-" + 41).ToString("f2") == "0,00")) {
+        if ((PlayerPrefs.GetFloat("NewRecord-" + 41) == 0)) {
             Text4.text = "x";
             mybutton5.SetActive(false);
         } else {
@@ -76,7 +76,7 @@ public class Record : MonoBehaviour
             mybutton5.SetActive(true);
         }
 
-        if ((PlayerPrefs.GetFloat("NewRecord-" + 51).ToString("f2") == "0,00")) {
+        if ((PlayerPrefs.GetFloat("NewRecord-" + 51) == 0)) {
             Text5.text = "x";
             mybutton6.SetActive(false);
         } else {
@@ -84,7 +84,7 @@ public class Record : MonoBehaviour
             mybutton6.SetActive(true);
         }
 
-        if ((PlayerPrefs.GetFloat("NewRecord-" + 61).ToString("f2") == "0,00")) {
+        if ((PlayerPrefs.GetFloat("NewRecord-" + 61) == 0)) {
             Text6.text = "x";
             mybutton7.SetActive(false);
         } else {
@@ -92,7 +92,7 @@ public class Record : MonoBehaviour
             mybutton7.SetActive(true);
         }
 
-        if ((PlayerPrefs.GetFloat("NewRecord-" + 71).ToString("f2") == "0,00")) {
+        if ((PlayerPrefs.GetFloat("NewRecord-" + 71) == 0)) {
             Text7.text = "x";
             mybutton8.SetActive(false);
         } else {
@@ -100,7 +100,7 @@ public class Record : MonoBehaviour
             mybutton8.SetActive(true);
         }
 
-        if ((PlayerPrefs.GetFloat("NewRecord-" + 81).ToString("f2") == "0,00")) {
+        if ((PlayerPrefs.GetFloat("NewRecord-" + 81) == 0)) {
             Text8.text = "x";
             mybutton9.SetActive(false);
         } else {
@@ -108,7 +108,7 @@ public class Record : MonoBehaviour
             mybutton9.SetActive(true);
         }
 
-        if ((PlayerPrefs.GetFloat("NewRecord-" + 91).ToString("f2") == "0,00")) {
+        if ((PlayerPrefs.GetFloat("NewRecord-" + 91) == 0)) {
             Text9.text = "x";
             mybutton10.SetActive(false);
         } else {
@@ -118,7 +118,7 @@ public class Record : MonoBehaviour
 
 
         // Level 10 has no next button to unlock.
-        if ((PlayerPrefs.GetFloat("NewRecord-" + 101).ToString("f2") == "0,00")) {
+        if ((PlayerPrefs.GetFloat("NewRecord-" + 101) == 0)) {
             Text10.text = "x";
         } else {
             Text10.text = PlayerPrefs.GetFloat("NewRecord-" + 101).ToString("f2");

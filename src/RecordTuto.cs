@@ -30,7 +30,7 @@ public class RecordTuto : MonoBehaviour {
 
         // Records are stored under "NewRecord-" + level*10; a record of zero shows "x" and keeps
         // the next tutorial locked.
-        if ((PlayerPrefs.GetFloat("NewRecord-" + 10).ToString("f2") == "0,00")) {
+        if ((PlayerPrefs.GetFloat("NewRecord-" + 10) == 0)) {
             Text1.text = "x";
             mybutton2.SetActive(false);
         } else {
@@ -38,7 +38,7 @@ public class RecordTuto : MonoBehaviour {
             mybutton2.SetActive(true);
         }
 
-        if ((PlayerPrefs.GetFloat("NewRecord-" + 20).ToString("f2") == "0,00")) {
+        if ((PlayerPrefs.GetFloat("NewRecord-" + 20) == 0)) {
             Text2.text = "x";
             mybutton3.SetActive(false);
         } else {
@@ -46,7 +46,7 @@ public class RecordTuto : MonoBehaviour {
             mybutton3.SetActive(true);
         }
 
-        if ((PlayerPrefs.GetFloat("NewRecord-" + 30).ToString("f2") == "0,00")) {
+        if ((PlayerPrefs.GetFloat("NewRecord-" + 30) == 0)) {
             Text3.text = "x";
             mybutton4.SetActive(false);
         } else {
@@ -54,7 +54,7 @@ public class RecordTuto : MonoBehaviour {
             mybutton4.SetActive(true);
         }
 
-        if ((PlayerPrefs.GetFloat("NewRecord-" + 40).ToString("f2") == "0,00")) {
+        if ((PlayerPrefs.GetFloat("NewRecord-" + 40) == 0)) {
             Text4.text = "x";
             mybutton5.SetActive(false);
         } else {
@@ -63,7 +63,7 @@ public class RecordTuto : MonoBehaviour {
         }
 
         // The last tutorial has no next button, so only its text is set.
-        if ((PlayerPrefs.GetFloat("NewRecord-" + 50).ToString("f2") == "0,00")) {
+        if ((PlayerPrefs.GetFloat("NewRecord-" + 50) == 0)) {
             Text5.text = "x";
         } else {
             Text5.text = PlayerPrefs.GetFloat("NewRecord-" + 50).ToString("f2");
