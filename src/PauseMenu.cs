@@ -9,8 +9,7 @@ public class PauseMenu : MonoBehaviour
 {
 
     /// <summary>
-    /// A static field survives scene loads, so a reload while paused keeps it true until the next
-    /// toggle.
+    /// A static field survives scene loads, so Restart and Menu clear it.
     /// </summary>
     public static bool GameIsPaused = false;
     public GameObject PauseMenuUI;
@@ -44,11 +43,13 @@ public class PauseMenu : MonoBehaviour
     public void Restart() {
         // Restore time first, or the reloaded scene would start frozen.
         Time.timeScale = 1f;
+        GameIsPaused = false;
         SceneManager.LoadScene(SceneManager.GetActiveScene().name);
     }
 
     public void Menu() {
         Time.timeScale = 1f;
+        GameIsPaused = false;
         SceneManager.LoadScene("MenuDifficult");
     }
 }
