@@ -98,7 +98,6 @@ namespace UnityEngine {
     public class Component : Object {
         public GameObject gameObject;
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
         public bool CompareTag(string t) => gameObject.CompareTag(t);
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
     }
@@ -111,9 +110,7 @@ namespace UnityEngine {
         public void Translate(Vector3 v, Space relativeTo = Space.Self) => position = position + v;
     }
 
-    public class Behaviour : Component { }
-
-    public class MonoBehaviour : Behaviour {
+    public class MonoBehaviour : Component {
         internal bool started;
         internal bool alive => !destroyed && gameObject.activeInHierarchy;
 
