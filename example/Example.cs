@@ -54,7 +54,7 @@ public static class Example {
 
     /// <summary>The scene's name, then each shown object with its text, or its position.</summary>
     public static string Screen() => SceneManager.GetActiveScene().name + string.Concat(Host.Shown.Select(g => "\n  " + (buttons.ContainsKey(g) ? "[" + g.name + "]"
-        : g.name + (Label(g) != null ? ": " + Label(g) : string.Format(CultureInfo.InvariantCulture, " ({0:f2}, {1:f2})", g.transform.position.x, g.transform.position.y)))));
+        : g.name + (Label(g) is string text ? ": " + text : string.Format(CultureInfo.InvariantCulture, " ({0:f2}, {1:f2})", g.transform.position.x, g.transform.position.y)))));
 
     static string Label(GameObject g) => g.GetComponent<Text>()?.text ?? g.GetComponent<TextMesh>()?.text;
 

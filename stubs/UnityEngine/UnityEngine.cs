@@ -56,9 +56,11 @@ namespace UnityEngine {
             foreach (Component c in source.components.Where(c => !(c is Transform))) {
                 var clone = (Component)c.MemberwiseClone();
                 clone.gameObject = copy;
-                if (clone is MonoBehaviour b) b.started = false;
                 copy.components.Add(clone);
-                (clone as MonoBehaviour)?.Send("Awake");
+                if (clone is MonoBehaviour b) {
+                    b.started = false;
+                    b.Send("Awake");
+                }
             }
             return original is GameObject ? copy as T : (T)(object)copy.components.First(c => c.GetType() == original.GetType());
         }
@@ -294,7 +296,6 @@ namespace UnityEngine {
 
         internal static void Load(string name) {
             foreach (GameObject g in GameObject.all.Where(g => !g.kept).ToList()) Object.Destroy(g);
-            coroutines.RemoveAll(r => r.owner.gameObject.destroyed);
             SceneManager.active = new Scene { name = name, buildIndex = Array.IndexOf(buildScenes, name) };
             sceneLoaded?.Invoke(SceneManager.active);
         }
