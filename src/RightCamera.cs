@@ -17,8 +17,7 @@ public class RightCamera : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // transform.right is world space but Translate defaults to self space, so a rotated object
-        // drifts.
-        transform.Translate(transform.right * Time.deltaTime * speed);
+        // transform.right is world space, so the move is made in world space too.
+        transform.Translate(transform.right * Time.deltaTime * speed, Space.World);
     }
 }

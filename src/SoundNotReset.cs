@@ -13,12 +13,14 @@ public class SoundNotReset : MonoBehaviour
     {
       musicObject = GameObject.FindGameObjectsWithTag("GameMusic");
 
-        // Only the first copy found is kept; which one that is depends on search order.
+        // The copy that already plays is kept, whatever the search order.
         if (musicObject.Length == 1) {
             GetComponent<AudioSource>().Play();
         } else {
-            for (int i = 1; i < musicObject.Length; i++) {
-                Destroy(musicObject[i]);
+            for (int i = 0; i < musicObject.Length; i++) {
+                if (!musicObject[i].GetComponent<AudioSource>().isPlaying) {
+                    Destroy(musicObject[i]);
+                }
             }
         }
     }
