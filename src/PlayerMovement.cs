@@ -33,9 +33,6 @@ public class PlayerMovement : MonoBehaviour
         float x = Input.GetAxis("Horizontal");
         float y = Input.GetAxis("Vertical");
 
-        // This direction only feeds the animator; FixedUpdate recomputes the move.
-        Vector3 dir = new Vector3(x, y, 0.0f);
-        dir = dir.normalized * (moveSpeed * Time.deltaTime);
         anim.SetFloat("Horizontal",x);
         anim.SetFloat("Vertical",y);
         anim.SetBool("Jump", false);
