@@ -33,7 +33,7 @@ public class PlayerKill : MonoBehaviour
         if (col.transform.CompareTag("Player")) {
              anim.Play("Dead");
              audioData.Play(0);
-             StartCoroutine(MyCoroutine());
+             StartCoroutine(DieAndReload());
         }
 
         
@@ -49,14 +49,14 @@ public class PlayerKill : MonoBehaviour
         {
             anim.Play("Dead");
             audioData.Play(0);
-           StartCoroutine(MyCoroutine());
+           StartCoroutine(DieAndReload());
 
            Destroy(rb);
 
         }
     }
 
-    public IEnumerator MyCoroutine ()
+    public IEnumerator DieAndReload ()
     {   
 
         Destroy(rb);
